@@ -734,6 +734,7 @@ public class GarageManager : MonoBehaviour
             }
             break;
 		}
+        ColorPicker.go = CARS[my_color_manager.go].transform.GetChild(0).gameObject;
 	}
 
 	/// <summary>
@@ -877,6 +878,7 @@ public class GarageManager : MonoBehaviour
             }
             break;
 		}
+        ColorPicker.go = CARS[my_color_manager.go].transform.GetChild(0).gameObject;
 	}
 
     /// <summary>
@@ -1125,6 +1127,7 @@ public class GarageManager : MonoBehaviour
         CARS[3].SetActive(false);
         CARS[4].SetActive(false);
         my_color_manager.go = 0;
+        ColorPicker.go = CARS[0].transform.GetChild(0).gameObject;
         performance_panels[0].SetActive(true);
         performance_panels[1].SetActive(false);
         performance_panels[2].SetActive(false);
@@ -1392,6 +1395,8 @@ public class GarageManager : MonoBehaviour
     }
     public void ShowAd()
     {
+        Advertisement.Show();
+        StartCoroutine(wait_for_unity());
     }
     public void bonus()
     {
@@ -1445,6 +1450,7 @@ public class GarageManager : MonoBehaviour
     }
     public void push_heyzap ()
     {
+        Heyzap.HZInterstitialAd.Show();
     }
     public void privacy_policy()
     {

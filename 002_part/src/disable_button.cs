@@ -38,10 +38,9 @@ public class disable_button : MonoBehaviour {
 		{
 			ready = false;
 			nos.interactable=false;
+			// The button is re-enabled about 3 seconds after it was disabled.
+			StartCoroutine (wait_f0r());
 		}
-		// This starts a new coroutine every frame, so the button is re-enabled about 3 seconds
-		// after it was disabled.
-		StartCoroutine (wait_f0r());
 	}
 	IEnumerator wait_f0r(){
 		yield return new WaitForSeconds (3f);
