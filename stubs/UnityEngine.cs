@@ -2,6 +2,7 @@
 // members that the game's scripts call, doing the work they rely on. Engine.cs runs the frames.
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 
 namespace UnityEngine
 {
@@ -252,7 +253,7 @@ namespace UnityEngine
 
 		public override string ToString()
 		{
-			return string.Format("RGBA({0:F3}, {1:F3}, {2:F3}, {3:F3})", r, g, b, a);
+			return string.Format(CultureInfo.InvariantCulture, "RGBA({0:F3}, {1:F3}, {2:F3}, {3:F3})", r, g, b, a);
 		}
 	}
 
@@ -286,7 +287,7 @@ namespace UnityEngine
 
 		public override string ToString()
 		{
-			return string.Format("({0:F2}, {1:F2})", x, y);
+			return string.Format(CultureInfo.InvariantCulture, "({0:F2}, {1:F2})", x, y);
 		}
 	}
 

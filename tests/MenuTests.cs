@@ -252,7 +252,7 @@ public class MenuTests : GameTest
 	}
 
 	[Fact]
-	public void ColorPicker_AppliesThePickedColourToTheShownCar()
+	public void PaletteColourPicker_AppliesThePickedColourToTheShownCar()
 	{
 		GarageManager menu = Menu();
 		menu.car_selection();
@@ -270,7 +270,7 @@ public class MenuTests : GameTest
 	}
 
 	[Fact]
-	public void ColorPicker_ClampsTheColourAndPalettePage()
+	public void PaletteColourPicker_ClampsTheColourAndPalettePage()
 	{
 		GarageManager menu = Menu();
 		menu.car_selection();
