@@ -3,6 +3,7 @@
 using System;
 using System.Collections.Generic;
 using System.Globalization;
+using System.Linq;
 
 namespace UnityEngine
 {
@@ -64,27 +65,12 @@ namespace UnityEngine
 
 		public T GetComponent<T>() where T : class
 		{
-			foreach (Component component in components)
-			{
-				if (component is T)
-				{
-					return component as T;
-				}
-			}
-			return null;
+			return components.OfType<T>().FirstOrDefault();
 		}
 
 		public T[] GetComponents<T>() where T : class
 		{
-			List<T> found = new List<T>();
-			foreach (Component component in components)
-			{
-				if (component is T)
-				{
-					found.Add(component as T);
-				}
-			}
-			return found.ToArray();
+			return components.OfType<T>().ToArray();
 		}
 	}
 
