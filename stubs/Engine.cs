@@ -41,13 +41,12 @@ namespace UnityEngine
 		internal static readonly List<MonoBehaviour> scripts = new List<MonoBehaviour>();
 		internal static readonly List<string> log = new List<string>();
 		internal static System.Random random = new System.Random();
-		internal static TextWriter output;
 		static readonly Dictionary<int, Action> builders = new Dictionary<int, Action>();
 
 		// What Debug.Log and print wrote, in order; each line also goes to Output when one is set.
 		public static IReadOnlyList<string> Log { get { return log; } }
 
-		public static TextWriter Output { get { return output; } set { output = value; } }
+		public static TextWriter Output;
 
 		// The objects of the loaded scene, in the order they were made.
 		public static IReadOnlyList<GameObject> Objects { get { return objects; } }

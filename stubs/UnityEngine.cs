@@ -343,9 +343,9 @@ namespace UnityEngine
 		{
 			string line = message == null ? "Null" : message.ToString();
 			Engine.log.Add(line);
-			if (Engine.output != null)
+			if (Engine.Output != null)
 			{
-				Engine.output.WriteLine(line);
+				Engine.Output.WriteLine(line);
 			}
 		}
 	}
