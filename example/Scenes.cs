@@ -171,8 +171,8 @@ public static class Scenes
 		manager.fourth_line = Many("fourth_line_a", 3);
 		manager.fourth_line2 = Many("fourth_line_b", 3);
 		manager.fourth_line3 = Many("fourth_line_c", 3);
-		manager.bikes_1_target = new[] { Make("player1_target", players[1]).transform, Make("player2_target", players[2]).transform };
-		manager.bikes_1_pelvis = new[] { Make("player1_pelvis", players[1]).transform, Make("player2_pelvis", players[2]).transform };
+		manager.bikes_1_target = new[] { Make("player1_target", players[1]).transform, Make("player2_target", players[2]).transform, Make("player4_target", players[4]).transform };
+		manager.bikes_1_pelvis = new[] { Make("player1_pelvis", players[1]).transform, Make("player2_pelvis", players[2]).transform, Make("player4_pelvis", players[4]).transform };
 		manager.shhhcamera = bikeCamera.transform;
 	}
 }

@@ -315,10 +315,10 @@ namespace UnityEngine
 			return values.TryGetValue(key, out value) && value is int ? (int)value : 0;
 		}
 
-		public static float GetFloat(string key)
+		public static float GetFloat(string key, float defaultValue = 0f)
 		{
 			object value;
-			return values.TryGetValue(key, out value) && value is float ? (float)value : 0f;
+			return values.TryGetValue(key, out value) && value is float ? (float)value : defaultValue;
 		}
 
 		public static void SetInt(string key, int value)
@@ -334,6 +334,11 @@ namespace UnityEngine
 		public static void DeleteAll()
 		{
 			values.Clear();
+		}
+
+		// The values live in memory for the whole run here, so there is no disk to write them to.
+		public static void Save()
+		{
 		}
 	}
 

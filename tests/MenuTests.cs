@@ -77,7 +77,7 @@ public class MenuTests : GameTest
 	}
 
 	[Fact]
-	public void GarageCount_StaysWithin0And5()
+	public void GarageCount_StaysOnTheFiveCars()
 	{
 		GarageManager menu = Menu();
 		menu.car_selection();
@@ -85,7 +85,7 @@ public class MenuTests : GameTest
 		{
 			menu.next_car();
 		}
-		Assert.Equal(5, menu.COUNT);
+		Assert.Equal(4, menu.COUNT);
 		Assert.Equal(new[] { "car4" }, ShownOf("car"));
 		for (int i = 0; i < 8; i++)
 		{
@@ -93,6 +93,13 @@ public class MenuTests : GameTest
 		}
 		Assert.Equal(0, menu.COUNT);
 		Assert.Equal(new[] { "car0" }, ShownOf("car"));
+		for (int i = 0; i < 5; i++)
+		{
+			menu.next_car();
+		}
+		menu.setcar_gameplay();
+		Menu();
+		Assert.Equal(new[] { "car4" }, ShownOf("car"));
 	}
 
 	[Fact]
@@ -139,6 +146,9 @@ public class MenuTests : GameTest
 		menu.back_from_car_selection();
 		Assert.Equal(new[] { "car1" }, ShownOf("car"));
 		Assert.True(Shown("main_canvas"));
+		menu.car_selection();
+		menu.setcar_gameplay();
+		Assert.Equal(0, Pref("CarSelected"));
 	}
 
 	[Fact]

@@ -23,6 +23,11 @@ public class RaceTests : GameTest
 	[Fact]
 	public void RaceStart_ShowsTheBikeAndOpponentsAndGivesControlAtGo()
 	{
+		PlayerPrefs.SetInt("CarSelected", 4);
+		Race(4, 1, 1, 2, 13);
+		Assert.Equal(0.15f, AudioListener.volume);
+		Assert.Same(Object("player4_target").transform, Script<BikeCamera>().target);
+		Assert.Same(Object("player4_pelvis").transform, Script<BikeCamera>().BikerMan);
 		PlayerPrefs.SetInt("CarSelected", 2);
 		PlayerPrefs.SetFloat("volume", 0.5f);
 		Race(4, 1, 1, 2, 13);

@@ -80,7 +80,7 @@ public class VehicleGraphicsManager : MonoBehaviour
 	{
 		// Immediate-mode GUI: this runs every GUI event, and a button returns true only on the
 		// frame it is clicked, so each choice is applied, saved and logged once per click.
-		if (GUI.Button(new Rect(10f, 700f, 256f, 84f), btnTextureBlue))
+		if (GUI.Button(new Rect(10f, 40f, 64f, 32f), btnTextureBlue))
 		{
 			ChangeTexture(0);
 			// The saved index must match the textures order, since Start feeds it back into

@@ -593,12 +593,12 @@ public class GarageManager : MonoBehaviour
         }
     }
 	/// <summary>
-	/// Moves the garage one car forward. COUNT is raised only while it is below 5. The switch
-	/// handles only 0–4, so any other COUNT leaves the display unchanged.
+	/// Moves the garage one car forward. COUNT is raised only while it is below 4, the last of the
+	/// five cars that the switch handles.
 	/// </summary>
 	public void next_car()
 	{
-		if (COUNT < 5) {
+		if (COUNT < 4) {
 			COUNT++;
 		}
 
@@ -1114,11 +1114,12 @@ public class GarageManager : MonoBehaviour
 
 	}
     /// <summary>
-    /// Always opens the garage on car 0, whatever car is saved. COUNT is not reset here, so next
-    /// and back step on from COUNT's previous value.
+    /// Always opens the garage on car 0, whatever car is saved. COUNT is reset to match, so next
+    /// and back step on from car 0.
     /// </summary>
     public void car_selection()
     {
+        COUNT = 0;
         Main_canvas.SetActive(false);
         car_selection_canvas.SetActive(true);
         CARS[0].SetActive(true);
@@ -1429,13 +1430,14 @@ public class GarageManager : MonoBehaviour
         quit_canvas.SetActive(true);
     }
     /// <summary>
-    /// Ends the process directly and only outside the editor. In the editor nothing happens, so
-    /// play mode keeps running.
+    /// Outside the editor, writes the saved values to disk and then ends the process directly. In
+    /// the editor nothing happens, so play mode keeps running.
     /// </summary>
     public void yes_quit()
     {
         if (!Application.isEditor)
         {
+            PlayerPrefs.Save();
             System.Diagnostics.Process.GetCurrentProcess().Kill();
         }
 

@@ -42,10 +42,11 @@ public class bike_level1_manager : MonoBehaviour {
 
 	void Start()
 	{
-		// Volume is capped at 0.15. The saved volume is used only when it is lower than the cap.
+		// Volume is capped at 0.15. The saved volume is used only when it is lower than the cap; a
+		// volume never saved counts as the cap.
 		AudioListener.volume = 0.15f;
 		
-		if (PlayerPrefs.GetFloat ("volume") < 0.15f)
+		if (PlayerPrefs.GetFloat ("volume", 0.15f) < 0.15f)
 		{
 			AudioListener.volume = PlayerPrefs.GetFloat("volume");
 		}
@@ -69,10 +70,10 @@ public class bike_level1_manager : MonoBehaviour {
 			shhhcamera.GetComponent<BikeCamera>().BikerMan = bikes_1_pelvis[1];
 			break;
 		case 4:
-			shhhcamera.GetComponent<BikeCamera>().target = bikes_1_target[0];
+			shhhcamera.GetComponent<BikeCamera>().target = bikes_1_target[2];
 			shhhcamera.GetComponent<BikeCamera>().Switch = 0;
-			shhhcamera.GetComponent<BikeCamera>().cameraSwitchView = player_bike[1].GetComponent<BikeControl>().bikeSetting.cameraSwitchView;
-			shhhcamera.GetComponent<BikeCamera>().BikerMan = bikes_1_pelvis[0];
+			shhhcamera.GetComponent<BikeCamera>().cameraSwitchView = player_bike[4].GetComponent<BikeControl>().bikeSetting.cameraSwitchView;
+			shhhcamera.GetComponent<BikeCamera>().BikerMan = bikes_1_pelvis[2];
 			break;
 		}
 		//no control at start

@@ -53,7 +53,7 @@ public class bike_level2_manager : MonoBehaviour
 		// Volume is capped at 0.15: a saved volume below that is used as is, anything higher is
 		// clamped to 0.15.
 		AudioListener.volume = 0.15f;
-		if (PlayerPrefs.GetFloat ("volume") < 0.15f) {
+		if (PlayerPrefs.GetFloat ("volume", 0.15f) < 0.15f) {
 			AudioListener.volume = PlayerPrefs.GetFloat ("volume");
 		}
 
@@ -67,8 +67,8 @@ public class bike_level2_manager : MonoBehaviour
 		// The saved selection is used directly as an array index, so it must be within
 		// player_bike's length or Start throws here.
 		player_bike [player_bike_selected].SetActive (true);
-		// Only selections 1, 2 and 4 retarget the camera; selection 4 reuses the targets of
-		// selection 1. Any other value leaves the camera as set up in the scene.
+		// Only selections 1, 2 and 4 retarget the camera, each to its own bike's target and
+		// pelvis. Any other value leaves the camera as set up in the scene.
 		switch (player_bike_selected) {
 		case 1:
 			Debug.Log ("yaaaaaaaaaaaaar 1");
@@ -85,10 +85,10 @@ public class bike_level2_manager : MonoBehaviour
 			shhhcamera.GetComponent<BikeCamera> ().BikerMan = bikes_1_pelvis [1];
 			break;
 		case 4:
-			shhhcamera.GetComponent<BikeCamera> ().target = bikes_1_target [0];
+			shhhcamera.GetComponent<BikeCamera> ().target = bikes_1_target [2];
 			shhhcamera.GetComponent<BikeCamera> ().Switch = 0;
-			shhhcamera.GetComponent<BikeCamera> ().cameraSwitchView = player_bike [1].GetComponent<BikeControl> ().bikeSetting.cameraSwitchView;
-			shhhcamera.GetComponent<BikeCamera> ().BikerMan = bikes_1_pelvis [0];
+			shhhcamera.GetComponent<BikeCamera> ().cameraSwitchView = player_bike [4].GetComponent<BikeControl> ().bikeSetting.cameraSwitchView;
+			shhhcamera.GetComponent<BikeCamera> ().BikerMan = bikes_1_pelvis [2];
 			break;
 		}
         // Player input stays off until the countdown coroutine turns it back on at "go".

@@ -35,7 +35,7 @@ public class bike_level3_manager : MonoBehaviour
     void Start ()
 	{
 		AudioListener.volume = 0.15f;
-		if (PlayerPrefs.GetFloat ("volume") < 0.15f) {
+		if (PlayerPrefs.GetFloat ("volume", 0.15f) < 0.15f) {
 			AudioListener.volume = PlayerPrefs.GetFloat ("volume");
 		}
 
@@ -66,10 +66,10 @@ public class bike_level3_manager : MonoBehaviour
 			shhhcamera.GetComponent<BikeCamera> ().BikerMan = bikes_1_pelvis [1];
 			break;
 		case 4:
-			shhhcamera.GetComponent<BikeCamera> ().target = bikes_1_target [0];
+			shhhcamera.GetComponent<BikeCamera> ().target = bikes_1_target [2];
 			shhhcamera.GetComponent<BikeCamera> ().Switch = 0;
-			shhhcamera.GetComponent<BikeCamera> ().cameraSwitchView = player_bike [1].GetComponent<BikeControl> ().bikeSetting.cameraSwitchView;
-			shhhcamera.GetComponent<BikeCamera> ().BikerMan = bikes_1_pelvis [0];			break;
+			shhhcamera.GetComponent<BikeCamera> ().cameraSwitchView = player_bike [4].GetComponent<BikeControl> ().bikeSetting.cameraSwitchView;
+			shhhcamera.GetComponent<BikeCamera> ().BikerMan = bikes_1_pelvis [2];			break;
 		}
         
         
