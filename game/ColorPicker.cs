@@ -34,8 +34,7 @@ public class ColorPicker : MonoBehaviour {
 		
 		// Offsets reach 1.0, so 5 pixels are taken off to stay inside the texture; size 256 at
 		// offset 1.0 reads pixel 251.
-		Color32 col = colorsPalette.GetPixel((int)(xOffset * textureSize)-5, (int)(yOffset * textureSize)-5);
-		return col;
+		return colorsPalette.GetPixel((int)(xOffset * textureSize)-5, (int)(yOffset * textureSize)-5);
 
 	}
 	
@@ -54,7 +53,7 @@ public class ColorPicker : MonoBehaviour {
 				
 				// The colour comes from the cell's far corner, (i+1)/numRows, but the texture
 				// offset uses the near corner; numRows 4, i 1 samples 0.5 and offsets 0.25.
-				allColors[count] = SamplePaletteTexture((float)(i + 1.0f) / numRows, (float)(j + 1.0f) / numCols);
+				allColors[count] = SamplePaletteTexture((i + 1.0f) / numRows, (j + 1.0f) / numCols);
 				colorOffsets[count] = new Vector2((float)i / numRows, (float)j / numCols);
 
                     coloroffsets_pass[count] = new Vector2((float)i / numRows, (float)j / numCols);

@@ -148,7 +148,7 @@ public class VehicleGraphicsManager : MonoBehaviour
 		{
 			return;
 		}
-		((Component)vehicle01).GetComponent<Renderer>().sharedMaterial.mainTexture = textures[colors];
+		vehicle01.GetComponent<Renderer>().sharedMaterial.mainTexture = textures[colors];
 	}
 
 	public virtual void Main()

@@ -3,7 +3,6 @@ using UnityEngine;
 public class firstsceneloading : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
-		AdsManager admanager= AdsManager.defaultManager;
 		// Requests an interstitial ad as soon as this scene starts.
 		AdsManager.defaultManager.ShowAdmobInterstitial ("Final Garage");
 	}
