@@ -1321,7 +1321,7 @@ public class GarageManager : MonoBehaviour
     /// <summary>
     /// Called by name through Invoke, so renaming it breaks the ad call without a compile error.
     /// </summary>
-    void ShowAddddd()
+    void ShowPreLevelAd()
     {
         AdsManager.defaultManager.ShowPreLevelAd();
     }
@@ -1331,7 +1331,7 @@ public class GarageManager : MonoBehaviour
     /// </summary>
     IEnumerator for_loadlevel()
     {
-        Invoke("ShowAddddd", 1f);
+        Invoke("ShowPreLevelAd", 1f);
         yield return new WaitForSeconds(2f);
 
         // Build indices: levels 1–6 load scene 2, levels 7–12 load scene 3, and levels 13–18 load

@@ -142,13 +142,13 @@ public class VehicleGraphicsManager : MonoBehaviour
 	/// Out-of-range indexes at or above textures.Length are ignored, so an empty array makes every
 	/// call a no-op; a negative index is not guarded here.
 	/// </summary>
-	public virtual void ChangeTexture(int colors)
+	public virtual void ChangeTexture(int index)
 	{
-		if (colors >= textures.Length)
+		if (index >= textures.Length)
 		{
 			return;
 		}
-		vehicle01.GetComponent<Renderer>().sharedMaterial.mainTexture = textures[colors];
+		vehicle01.GetComponent<Renderer>().sharedMaterial.mainTexture = textures[index];
 	}
 
 	public virtual void Main()

@@ -39,10 +39,10 @@ public class disable_button : MonoBehaviour {
 			ready = false;
 			nos.interactable=false;
 			// The button is re-enabled about 3 seconds after it was disabled.
-			StartCoroutine (wait_f0r());
+			StartCoroutine (wait_for_nos());
 		}
 	}
-	IEnumerator wait_f0r(){
+	IEnumerator wait_for_nos(){
 		yield return new WaitForSeconds (3f);
 		nos.interactable = true;
 	}
